@@ -19,7 +19,7 @@ public class TechBase : MonoBehaviour {
 	/// <summary>
 	/// Replaces any existing model; a null definition leaves the slot empty.
 	/// </summary>
-	public void Init (TechDefinition td, bool withAnimation){
+	public void Init (TechDefinition td = null, bool withAnimation = false){
 		techdef = td;
 		if( obj != null ){
 			Destroy( obj );

@@ -1,0 +1,5 @@
+public class FBrequest {
+	public string id;
+	public string from_id;
+	public string type;
+}
