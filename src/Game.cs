@@ -85,9 +85,7 @@ public class Game : MonoBehaviour {
 			Last5Second + 5f < Time.timeSinceLevelLoad 
 		){
 			if( God.activations.rubish > 0 ){
-				// rubishLevels holds minutes here (times 60 gives seconds), while
-				// CheckRubishRecollection reads the same value as hours (times 3600).
-				int gainSeconds = Configuration.rubishLevels[God.activations.rubish - 1] * 60;
+				int gainSeconds = Configuration.rubishLevels[God.activations.rubish - 1] * 3600;
 				Notifications.createNotificationRecollectionEnding(gainSeconds);
 			}
 

@@ -1,6 +1,6 @@
-// Stand-in for the device's local notifications: keeps the scheduled ones in a list and logs them.
+// Stand-in for the device's local notifications: keeps the scheduled ones (id, seconds from the
+// time they were scheduled); nothing is shown.
 using System.Collections.Generic;
-using UnityEngine;
 
 public static class DeviceNotifications
 {
@@ -9,7 +9,6 @@ public static class DeviceNotifications
 	public static void Schedule(int id, int secondsFromNow, string text)
 	{
 		scheduled[id] = secondsFromNow;
-		Debug.Log("notification " + id + " in " + secondsFromNow + "s: " + text);
 	}
 
 	public static void Cancel(int id) { scheduled.Remove(id); }

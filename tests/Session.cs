@@ -26,6 +26,7 @@ public static class Session {
 		UnityEngine.Random.generator = new System.Random(7);
 		Game.accumulatedClicks = 0;
 		Prizes.rejectedPrices = 0;
+		LightControl.state = 0;
 		FB.IsLoggedIn = false;
 		Store.answerPaid = false;
 		God.HasToCheckGameServicesStart = false;
