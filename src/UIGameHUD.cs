@@ -170,7 +170,6 @@ public class UIGameHUD : MonoBehaviour {
 	public void ButtonBuyTech(){
 		God.cashDiamonds.spendCash(10, delegate(bool ok) {
 			if( ok) {
-				God.activations.cars3 = true;
 				Game.instance.techs.GiveNewtech(0);
 
 				Tracker.trackCoinsSpendEvent("tech",1);
