@@ -54,10 +54,11 @@ public class SpecialOffers : MonoBehaviour {
 			}
 
 			if( actualOffer != null ){
-				// The pilot is only shown here, never hidden, even after the offer ends.
 				if( !myPilot.activeSelf){
 					myPilot.SetActive(true);
 				}
+			}else if( myPilot.activeSelf ){
+				myPilot.SetActive(false);
 			}
 			timeCount = Time.timeSinceLevelLoad;
 		}
