@@ -216,6 +216,7 @@ public static class CityScene {
 		for(int i = 0; i < 7; i++){
 			game.tutorial.steps[i] = Child(uiGO, "tutorialStep" + i);
 			game.tutorial.steps[i].AddComponent<Text>();
+			Wire(Child(game.tutorial.steps[i], "close").AddComponent<Button>(), game.tutorial, "ButtonCloseStep");
 			game.tutorial.steps[i].SetActive(false);
 		}
 	}

@@ -73,6 +73,7 @@ public class Game : MonoBehaviour {
 		}
 
 		x2coinsEndTime = God.userSaveData.x2xoinsEndTime;
+		God.uiGlobal.HideLoading();
 		RestoreState();
 		ActivateExtraDecals();
 		God.ui.hud.UpdateData();

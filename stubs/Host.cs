@@ -112,18 +112,23 @@ namespace UnityEngine
 		public static Vector3 ScreenPoint(GameObject go) { return Camera.main.WorldToScreenPoint(go.transform.position); }
 
 		/// <summary>
-		/// Presses the button wired to Type.Method (with its argument, if any) on an active object:
-		/// refused when it is not interactable. A handler with no wired button is called directly.
+		/// Presses the active button wired to Type.Method (with its argument, if any): refused when it
+		/// is not interactable. A handler that no button is wired to is called on an active component.
 		/// Returns what happened.
 		/// </summary>
 		public static string Click(string type, string method, int? argument)
 		{
-			foreach (Button b in Components<Button>())
-				if (b.target != null && b.target.GetType().Name == type && b.method == method && (argument == null || Equals(b.argument, argument)))
-				{
-					if (!b.interactable) return "not interactable";
-					return Invoke(b.target, method, b.argument);
-				}
+			bool wired = false;
+			foreach (GameObject go in objects.ToArray())
+			{
+				Button b = go.GetComponent<Button>();
+				if (b == null || b.target == null || b.target.GetType().Name != type || b.method != method) continue;
+				wired = true;
+				if (!go.activeInHierarchy || (argument != null && !Equals(b.argument, argument))) continue;
+				if (!b.interactable) return "not interactable";
+				return Invoke(b.target, method, b.argument);
+			}
+			if (wired) return "no active button for " + type + "." + method;
 			foreach (MonoBehaviour c in Components<MonoBehaviour>())
 				if (c.GetType().Name == type) return Invoke(c, method, argument);
 			return "no active " + type;

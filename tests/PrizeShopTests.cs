@@ -82,6 +82,9 @@ public class PrizeShopTests {
 	[Fact]
 	public void ARouletteUpgradeScalesTheWinningSlicesAndDoublesItsPrice(){
 		Session.NewGame();
+		God.userSaveData.statisticsValue.buildings = 10;
+		God.SaveData();
+		Session.Restart();
 		Session.Run("click UIGameHUD.ButtonOpenRoulette");
 		Session.Diamonds(4);
 		Session.Run("click UIRoulette.ButtonBuyRoulette");
