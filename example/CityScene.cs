@@ -151,7 +151,9 @@ public static class CityScene {
 
 		ui.uiPrizes = Panel<UIPrizes>(uiGO, "uiPrizes");
 		ui.uiPrestige = Panel<UIPrestige>(uiGO, "uiPrestige");
-		ui.uiSettings = Panel<UISettings>(uiGO, "uiSettings");
+		UISettings settings = Panel<UISettings>(uiGO, "uiSettings");
+		ui.uiSettings = settings;
+		settings.ButtonGooglePlusText.transform.SetParent(settings.ButtonGooglePlus.transform);
 		UIShop shop = Panel<UIShop>(uiGO, "uiShop");
 		ui.uiShop = shop;
 		shop.buyDiamondsButton = new BuyDiamondsButton[5];

@@ -226,7 +226,6 @@ namespace UnityEngine
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 		public Quaternion localRotation { get { return new Quaternion(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
-		public int childCount { get { return children.Count; } }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -275,7 +274,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
 		public static Vector3 operator /(Vector3 a, float f) { return new Vector3(a.x / f, a.y / f, a.z / f); }
-		public override string ToString() { return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ")"; }
 	}
 
 	public struct Quaternion
@@ -347,7 +345,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	/// <summary>A camera looking along +z; a screen pixel is pixelSize world units across.</summary>
@@ -410,7 +407,6 @@ namespace UnityEngine
 				if (center.z + half.z < ray.origin.z || d > best) continue;
 				best = d;
 				hit.collider = c;
-				hit.distance = d;
 			}
 			return hit.collider != null;
 		}
