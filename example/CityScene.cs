@@ -24,7 +24,7 @@ public static class CityScene {
 		Game game = gameGO.AddComponent<Game>();
 		game.mainCamera = mainCamera;
 		game.techCamera = techCamera;
-		game.techLight = Root("techLight");
+		game.techLight = Child(gameGO, "techLight");
 		game.officeAdvise = Child(gameGO, "officeAdvise");
 		game.trees1 = Child(gameGO, "trees1");
 		game.trees2 = Child(gameGO, "trees2");
@@ -102,7 +102,7 @@ public static class CityScene {
 		BuildGlobal();
 
 		foreach(GameObject go in Host.objects.ToArray()){
-			if(go.transform.parent == null && go.name != "techLight" && !go.activeSelf){
+			if(go.transform.parent == null && !go.activeSelf){
 				go.SetActive(true);
 			}
 		}

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class Connection {
-	private static HttpClient client = new HttpClient();
+	private static HttpClient client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) };
 
 	/// <summary>
 	/// Fetches a picture and shows it on the image; a failed fetch leaves the image as it was.
@@ -14,7 +14,6 @@ public class Connection {
 			return;
 		}
 		try{
-			client.Timeout = TimeSpan.FromSeconds(5);
 			byte[] data = client.GetByteArrayAsync(url).Result;
 			Sprite picture = new Sprite();
 			picture.name = url;

@@ -24,15 +24,12 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject go = original as GameObject;
-			if (go == null) go = ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
-			GameObject copy = go.CloneTree(null, map);
+			GameObject copy = ((GameObject)original).CloneTree(null, map);
 			foreach (object o in map.Values) if (o is Component) ((Component)o).Remap(map);
 			copy.transform.position = position;
 			copy.transform.eulerAngles = rotation.eulerAngles;
 			copy.WakeUp();
-			if (original is Component) return (Object)map[original];
 			return copy;
 		}
 
@@ -49,9 +46,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null) go = ((Component)obj).gameObject;
-			go.keepOnLoad = true;
+			((GameObject)obj).keepOnLoad = true;
 		}
 	}
 
@@ -179,14 +174,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					object v = f.GetValue(this);
-					if (v == null) continue;
-					if (map.ContainsKey(v)) f.SetValue(this, map[v]);
-					else if (v is Array && typeof(Object).IsAssignableFrom(v.GetType().GetElementType()))
-					{
-						Array a = (Array)((Array)v).Clone();
-						for (int i = 0; i < a.Length; i++) { object e = a.GetValue(i); if (e != null && map.ContainsKey(e)) a.SetValue(map[e], i); }
-						f.SetValue(this, a);
-					}
+					if (v != null && map.ContainsKey(v)) f.SetValue(this, map[v]);
 				}
 			}
 		}

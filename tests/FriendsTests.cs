@@ -18,9 +18,7 @@ public class FriendsTests {
 	static void LoggedIn(int buildings){
 		Session.NewGame();
 		File.WriteAllText(Path.Combine(Session.Dir, "facebook.json"), Friends);
-		God.userSaveData.statisticsValue.buildings = buildings;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.buildings = buildings; });
 		Session.Run("click TutorialManager.ButtonCloseStep");
 	}
 
@@ -112,6 +110,8 @@ public class FriendsTests {
 		Assert.Equal(url + "ann.png", image.sprite.name);
 		God.connection.loadImage(url + "missing", image);
 		Assert.Equal(url + "ann.png", image.sprite.name);
+		God.connection.loadImage(url + "bob.png", image);
+		Assert.Equal(url + "bob.png", image.sprite.name);
 		server.Stop();
 	}
 

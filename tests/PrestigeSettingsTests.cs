@@ -118,9 +118,7 @@ public class PrestigeSettingsTests {
 
 	static void Played(int seconds){
 		Session.NewGame();
-		God.userSaveData.statisticsValue.seconds = seconds;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.seconds = seconds; });
 		Session.Run("click TutorialManager.ButtonCloseStep");
 	}
 
@@ -132,9 +130,7 @@ public class PrestigeSettingsTests {
 		Assert.Equal(3, God.gameStates.LoadState<int>("secondsToVoteTheGame-Counter"));
 		Assert.Contains("panel: none", Session.Run("wait 6"));
 
-		God.userSaveData.statisticsValue.seconds = 3 * Configuration.secondsToVoteTheGame + 1;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.seconds = 3 * Configuration.secondsToVoteTheGame + 1; });
 		Assert.Contains("panel: UIVoteme", Session.Run("wait 6"));
 		Assert.Contains("log: url " + Configuration.GameMarketUrl, Session.Run("click UIVoteme.ButtonOpenStore"));
 		God.userSaveData.statisticsValue.seconds = 100 * Configuration.secondsToVoteTheGame;

@@ -51,13 +51,9 @@ public class PrizeShopTests {
 	[Fact]
 	public void TheRouletteSpinsPaysOrTakesItsSliceAndWaitsForTheNextSpin(){
 		Session.NewGame();
-		God.userSaveData.statisticsValue.buildings = 9;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.buildings = 9; });
 		Assert.Null(Host.Find("rouleteButton"));
-		God.userSaveData.statisticsValue.buildings = 10;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.buildings = 10; });
 		Session.Gold(1000);
 		Session.Run("click UIGameHUD.ButtonOpenRoulette");
 		UIRoulette roulette = (UIRoulette)God.ui.uiRoulette;
@@ -82,9 +78,7 @@ public class PrizeShopTests {
 	[Fact]
 	public void ARouletteUpgradeScalesTheWinningSlicesAndDoublesItsPrice(){
 		Session.NewGame();
-		God.userSaveData.statisticsValue.buildings = 10;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.buildings = 10; });
 		Session.Run("click UIGameHUD.ButtonOpenRoulette");
 		Session.Diamonds(4);
 		Session.Run("click UIRoulette.ButtonBuyRoulette");

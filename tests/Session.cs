@@ -34,6 +34,13 @@ public static class Session {
 		Commands.Start();
 	}
 
+	/// <summary>Quits, changes the save as an earlier session would have left it, and starts again.</summary>
+	public static void RestartWith(Action<UserSaveData> change){
+		change(God.userSaveData);
+		God.SaveData();
+		Restart();
+	}
+
 	public static string Run(string command){
 		return string.Join("\n", Commands.Run(command));
 	}

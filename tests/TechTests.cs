@@ -5,9 +5,7 @@ using Xunit;
 public class TechTests {
 	static void StartWithBuildings(int buildings){
 		Session.NewGame();
-		God.userSaveData.statisticsValue.buildings = buildings;
-		God.SaveData();
-		Session.Restart();
+		Session.RestartWith(delegate(UserSaveData save) { save.statisticsValue.buildings = buildings; });
 		Session.Run("wait 0.1");
 	}
 
