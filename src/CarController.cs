@@ -107,9 +107,9 @@ public class CarController : MonoBehaviour {
 		GameObject[] pak = packs [selectedPack];
 		int carPackIndex = Random.Range (0, pak.Length);		
 
-		// The pool key pairs the pack's position in this call's list with the car index, so the
-		// key depends on which packs are active.
-		string carKey = selectedPack+"_"+carPackIndex;
+		// The pool key pairs the pack (0 for cars0 to 4 for cars4) with the car index, so it stays
+		// the same when another pack is bought.
+		string carKey = System.Array.IndexOf(new GameObject[][] {cars0, cars1, cars2, cars3, cars4}, pak)+"_"+carPackIndex;
 		GameObject carGO;
 		CarMover carMover;
 

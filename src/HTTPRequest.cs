@@ -21,13 +21,13 @@ public class HTTPRequest
 			// Milliseconds, so 20000 is a 20 second limit for both the connection and the
 			// response.
 			request.Timeout= 20000;
-			if(cookie!=null){
+			if(!string.IsNullOrEmpty(cookie)){
 				request.Headers.Add("Cookie: "+cookie);
 			}
 			HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-			// If the first response has no Set-Cookie this stays null and the next response is
-			// checked again.
-			if(cookie==null){
+			// If the first response has no Set-Cookie (an empty header) no cookie is kept and the
+			// next response is checked again.
+			if(string.IsNullOrEmpty(cookie)){
 				cookie= response.GetResponseHeader("Set-Cookie");	
 			}
 			StreamReader reader = new StreamReader(response.GetResponseStream ());

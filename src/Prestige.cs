@@ -82,11 +82,11 @@ public class Prestige : MonoBehaviour {
 		// Achievements are tested against the count after the increment.
 		if( God.Perfil.Prestige == 1 ){
 			Logros.Set( Logros.Do1Prestige );
-		}else if( God.Perfil.Prestige == 4 ){
+		}else if( God.Perfil.Prestige == 5 ){
 			Logros.Set( Logros.Do5Prestiges );
-		}else if( God.Perfil.Prestige == 9 ){
+		}else if( God.Perfil.Prestige == 10 ){
 			Logros.Set( Logros.Do10Prestiges );
-		}else if( God.Perfil.Prestige == 49 ){
+		}else if( God.Perfil.Prestige == 50 ){
 			Logros.Set( Logros.Do50Prestiges );
 		}
 		if( cityNames[God.Perfil.Prestige % cityNames.Length] == "Alpicat City" ){

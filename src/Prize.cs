@@ -22,15 +22,15 @@ public class Prize {
 
 	public void CalculateReward () {
 		if( type == TYPE_COIN ){
-			// A coin prize is rewardBase × ten minutes of current income × the prestige multiplier
-			// again, which getExpectedMoney already includes.
-			reward = (int)Mathf.Round(rewardBase * Game.instance.getExpectedMoney() * 10 * 60 * Game.prestige.getExtra() );
+			// A coin prize is rewardBase × ten minutes of current income, which already includes the
+			// prestige multiplier.
+			reward = (int)Mathf.Round(rewardBase * Game.instance.getExpectedMoney() * 10 * 60 );
 		}else{
 			reward = rewardBase;
 		}
 		if( Prizes.rejectedPrices > Prizes.RejectsToUpgradePrize ){
-			// Integer division: 4-5 rejections double the reward, 6-8 triple it.
-			reward *= (int)Mathf.Floor(Prizes.rejectedPrices/Prizes.RejectsToUpgradePrize);
+			// 4-5 rejections double the reward, 6-8 triple it.
+			reward *= 1+(int)Mathf.Floor(Prizes.rejectedPrices/Prizes.RejectsToUpgradePrize);
 			if( reward <= 0 ){
 				reward = 1;
 			}

@@ -35,7 +35,7 @@ public class TechController : MonoBehaviour
 		techs.Add(new TechDefinition(12, "Energy drink", "energy", "energy"));
 		techs.Add(new TechDefinition(13, "Camera", "camera", "camera"));
 		techs.Add(new TechDefinition(14, "Smartphone", "smartphone", "smartphone"));
-		techs.Add(new TechDefinition(15, "Tablet", "tablet", "atabletxe"));
+		techs.Add(new TechDefinition(15, "Tablet", "tablet", "tablet"));
 
 		techMaxLevelCount = God.userSaveData.techMaxLevelCount;
 		string cad = God.userSaveData.TechStates;

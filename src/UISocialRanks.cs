@@ -77,6 +77,7 @@ public class UISocialRanks : MonoBehaviour
             }
             else
             {
+                rival = null;
                 gameObject.SetActive(false);
             }
         }

@@ -26,7 +26,7 @@ public class WorldCityBox : MonoBehaviour {
 				// A missing score falls back to the first city name.
 				cityIndex = friend.scores[UIWorld.scoreIndex];
 			}catch (UnityException){}
-			city.text = LocaleManager.getLiteral(Game.prestige.cityNames[cityIndex]);
+			city.text = LocaleManager.getLiteral(Game.prestige.cityNames[cityIndex % Game.prestige.cityNames.Length]);
 		} else {
 			nombre.text = "...";
 			city.text = "?";

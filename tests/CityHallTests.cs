@@ -161,9 +161,15 @@ public class CityHallTests {
 	[Fact]
 	public void CarsDriveWithThePacksBoughtAndTheParadeDrivesDuringDoubleCoins(){
 		Session.NewGame();
-		God.activations.cars1 = true;
+		God.activations.cars3 = true;
 		God.SaveActivations();
 		Session.Restart();
+		Session.Run("wait 30");
+		Assert.NotNull(Host.Find("truck"));
+		// a pack bought during the session keeps pooled trucks apart from its taxis
+		Session.Gold(10000);
+		Session.Run("tap cityhall");
+		Session.Run("click UICityHall.ButtonBuyCars 1");
 		Session.Run("wait 30");
 		Assert.NotNull(Host.Find("taxi"));
 		Assert.Null(Host.Find("parade"));

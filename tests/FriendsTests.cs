@@ -52,6 +52,11 @@ public class FriendsTests {
 		Session.Run("click UIWorld.ButtonCloseUI");
 		PlayerPrefs.SetString("Start-FacebookCanAskStars", DateTime.Now.AddHours(-7).ToString());
 		Assert.DoesNotContain("askStarsButton (not interactable)", Session.Run("click UIGameHUD.BuutonOpenWorld"));
+
+		// a city past the last name wraps over the names
+		File.WriteAllText(Path.Combine(Session.Dir, "facebook.json"), "{\"me\":{\"id\":\"1\",\"name\":\"Ann\"},\"friends\":[{\"id\":\"4\",\"name\":\"Dan\",\"city\":50,\"points\":0}]}");
+		Session.Restart();
+		Assert.Contains("friendRow/city: London", Session.Run("click UIGameHUD.BuutonOpenWorld"));
 	}
 
 	[Fact]
@@ -70,6 +75,15 @@ public class FriendsTests {
 		Assert.Contains("copterDialog/userName: Cleo", Session.Run("wait 2"));
 		Session.Run("wait 3");
 		Assert.Null(Host.Find("copterDialog"));
+
+		// past the last friend the bar hides and no later gain sends his copter again
+		God.Perfil.XP = 1495;
+		Session.Run("click TutorialManager.ButtonCloseStep");
+		Session.Build(0, 2);
+		Assert.Contains("copterDialog/userName: Bob", Session.Run("wait 2"));
+		Session.Run("wait 4");
+		Session.Build(0, 3);
+		Assert.DoesNotContain("copterDialog", Session.Run("wait 2"));
 	}
 
 	static HttpListener Serve(out string url){
@@ -87,6 +101,8 @@ public class FriendsTests {
 					HttpListenerContext c = server.GetContext();
 					if(c.Request.Url.AbsolutePath == "/missing"){
 						c.Response.StatusCode = 404;
+					}else if(c.Request.Url.AbsolutePath == "/plain"){
+						c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("plain"), 0, 5);
 					}else{
 						c.Response.AppendHeader("Set-Cookie", "session=" + c.Request.Url.AbsolutePath.Trim('/'));
 						byte[] body = Encoding.UTF8.GetBytes("cookie=" + c.Request.Headers["Cookie"]);
@@ -119,6 +135,7 @@ public class FriendsTests {
 	public void HttpRequestReturnsThePageAndSendsTheFirstCookieBack(){
 		string url;
 		HttpListener server = Serve(out url);
+		Assert.Equal("plain", HTTPRequest.getResponse(url + "plain"));
 		Assert.Equal("cookie=", HTTPRequest.getResponse(url + "first"));
 		Assert.Equal("cookie=session=first", HTTPRequest.getResponse(url + "second"));
 		Assert.Null(HTTPRequest.getResponse(url + "missing"));

@@ -29,6 +29,10 @@ public class PrestigeSettingsTests {
 		Assert.All(Game.instance.buildings, delegate(BuildingBase b) { Assert.Null(b.ediActivo); });
 		Assert.Equal(1.5f, Game.prestige.getExtra());
 		Assert.Contains("hud/expectedMoney: 1.5 c/s", Session.Run("wait 1"));
+
+		StartWith("9,9,9,9,9,9,", 4);
+		Session.Run("click UIGameHUD.ButtonOpenPrestige");
+		Assert.Contains("log: achievement achievement_5_prestiges", Session.Run("click UIPrestige.ButtonPrestige"));
 	}
 
 	[Fact]

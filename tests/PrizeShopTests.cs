@@ -33,8 +33,16 @@ public class PrizeShopTests {
 	}
 
 	[Fact]
-	public void DeniedPrizesAreCountedAndRaiseLaterRewards(){
+	public void CoinPrizesPayTenMinutesOfIncomeAndDeniedPrizesRaiseLaterRewards(){
 		Session.NewGame();
+		God.Perfil.Prestige = 1;
+		God.SaveLocalPerfil();
+		Session.Restart();
+		Session.Run("wait 1.1");
+		Game.prizes.prizes[0].CalculateReward();
+		// 1.5 c/s at prestige 1
+		Assert.Equal(900, Game.prizes.prizes[0].reward);
+
 		FairyWith(1);
 		float diamonds = God.cashDiamonds.Get();
 		Assert.Contains("panel: none", Session.Run("click UIPrizes.ButtonCloseUI"));
@@ -42,10 +50,13 @@ public class PrizeShopTests {
 		Assert.Null(Game.prizes.prizeActive);
 		Assert.Equal(1, Prizes.rejectedPrices);
 
-		Prizes.rejectedPrices = 6;
 		Prize prize = Game.prizes.prizes[3];
+		Prizes.rejectedPrices = 4;
 		prize.CalculateReward();
 		Assert.Equal(6, prize.reward);
+		Prizes.rejectedPrices = 6;
+		prize.CalculateReward();
+		Assert.Equal(9, prize.reward);
 	}
 
 	[Fact]
@@ -118,6 +129,9 @@ public class PrizeShopTests {
 	[Fact]
 	public void ThePilotShowsDuringAnOfferOpensItAndGoesWhenItEnds(){
 		Session.NewGame();
+		foreach(SpecialOffer each in Game.instance.specialOffers.offers){
+			Assert.True(each.end > each.start, each.id + " has an empty window");
+		}
 		SpecialOffer offer = Game.instance.specialOffers.offers[0];
 		offer.start = DateTime.Now.AddDays(-1);
 		offer.end = DateTime.Now.AddDays(1);
