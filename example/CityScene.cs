@@ -154,6 +154,9 @@ public static class CityScene {
 		UISettings settings = Panel<UISettings>(uiGO, "uiSettings");
 		ui.uiSettings = settings;
 		settings.ButtonGooglePlusText.transform.SetParent(settings.ButtonGooglePlus.transform);
+		Wire(settings.ButtonGooglePlus.AddComponent<Button>(), settings, "ButtonGameServicesLogin");
+		Wire(Child(settings.gameServicesButtons, "leaderboard").AddComponent<Button>(), settings, "ButtonOpenLeaderboard");
+		Wire(Child(settings.gameServicesButtons, "achievements").AddComponent<Button>(), settings, "ButtonOpenAchievements");
 		UIShop shop = Panel<UIShop>(uiGO, "uiShop");
 		ui.uiShop = shop;
 		shop.buyDiamondsButton = new BuyDiamondsButton[5];
@@ -212,6 +215,7 @@ public static class CityScene {
 		ui.socialRanks = Fill(Child(uiGO, "socialRanks").AddComponent<UISocialRanks>());
 		ui.uiFairy = Fill(Child(uiGO, "fairy").AddComponent<UIFairy>());
 		ui.uiFairy.fairyObject.AddComponent<Animator>();
+		Wire(ui.uiFairy.fairyObject.AddComponent<Button>(), ui.uiFairy, "ButtonFairy");
 		ui.uiFairy.fairyObject.SetActive(false);
 
 		game.tutorial.steps = new GameObject[7];

@@ -181,8 +181,12 @@ public class Sound {
 	private AudioSource effects;
 	private AudioSource music;
 
+	/// <summary>
+	/// Made once at start, when the music begins if the sound is on.
+	/// </summary>
 	public Sound(){
 		soundEnabled = !God.gameStates.LoadState<bool>("sound-off");
+		playMusic();
 	}
 
 	private void CreateSources(){

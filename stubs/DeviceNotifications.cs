@@ -1,15 +1,13 @@
-// Stand-in for the device's local notifications: keeps the scheduled ones (id, seconds from the
-// time they were scheduled); nothing is shown.
-using System.Collections.Generic;
+// Stand-in for the device's local notifications: each scheduled one (id, seconds from now, text)
+// is logged as the device would show it; nothing is kept, so a cancel has nothing to remove.
+using UnityEngine;
 
 public static class DeviceNotifications
 {
-	public static Dictionary<int, int> scheduled = new Dictionary<int, int>();
-
 	public static void Schedule(int id, int secondsFromNow, string text)
 	{
-		scheduled[id] = secondsFromNow;
+		Debug.Log("notification " + id + " in " + secondsFromNow + " s: " + text);
 	}
 
-	public static void Cancel(int id) { scheduled.Remove(id); }
+	public static void Cancel(int id) { }
 }

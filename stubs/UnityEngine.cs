@@ -503,7 +503,12 @@ namespace UnityEngine
 	public static class Social
 	{
 		public static LocalUser localUser = new LocalUser();
-		public static void ReportProgress(string id, double progress, Action<bool> callback) { Debug.Log("achievement " + id); if (callback != null) callback(true); }
+		/// <summary>Only a signed-in player's progress is reported; otherwise the answer is false.</summary>
+		public static void ReportProgress(string id, double progress, Action<bool> callback)
+		{
+			if (localUser.authenticated) Debug.Log("achievement " + id);
+			if (callback != null) callback(localUser.authenticated);
+		}
 		public static void ShowAchievementsUI() { Debug.Log("achievements shown"); }
 		public static void ShowLeaderboardUI() { Debug.Log("leaderboard shown"); }
 	}

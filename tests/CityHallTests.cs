@@ -42,11 +42,17 @@ public class CityHallTests {
 	}
 
 	[Fact]
-	public void TheLastItemOfASetUnlocksItsAchievement(){
+	public void TheLastItemOfASetUnlocksItsAchievementOnlyWhenSignedIn(){
 		Session.NewGame();
 		God.activations.tree1 = true;
 		God.activations.tree2 = true;
-		Session.Diamonds(200);
+		God.activations.cars1 = true;
+		God.activations.cars2 = true;
+		God.activations.cars3 = true;
+		Session.Diamonds(350);
+		Session.Run("tap cityhall");
+		Assert.DoesNotContain("log: achievement", Session.Run("click UICityHall.ButtonBuyCars 4"));
+		Session.SignIn();
 		Session.Run("tap cityhall");
 		Assert.Contains("log: achievement achievement_all_trees", Session.Run("click UICityHall.ButtonBuyTrees 3"));
 	}
@@ -127,8 +133,7 @@ public class CityHallTests {
 	public void TheRecollectionNotificationComesWhenTheLevelsHoursAreOver(){
 		Session.NewGame();
 		God.activations.rubish = 2;
-		Session.Run("wait 6");
-		Assert.Equal(2 * 3600, DeviceNotifications.scheduled[Notifications.RecollectionEndingId]);
+		Assert.Contains("log: notification 1 in 7200 s: Your rubbish trucks are full", Session.Run("wait 6"));
 	}
 
 	[Fact]

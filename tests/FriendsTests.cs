@@ -143,15 +143,10 @@ public class FriendsTests {
 		Assert.Null(HTTPRequest.getResponse(url + "third"));
 	}
 
-	static void SignInFromSettings(){
-		Session.Run("click UIGameHUD.ButtonOpenSettings");
-		Session.Run("click UISettings.ButtonGameServicesLogin");
-	}
-
 	[Fact]
 	public void ASignInUploadsTheSaveOrAsksWhichCopyToKeep(){
 		Session.NewGame();
-		SignInFromSettings();
+		Session.SignIn();
 		Assert.Equal(Utils.GetJsonFromClass(God.userSaveData), CloudStore.Get("local-player"));
 
 		UserSaveData other = new UserSaveData();
@@ -160,14 +155,14 @@ public class FriendsTests {
 		other.BuildingUpgrades = "2,";
 		CloudStore.Put("local-player", JsonConvert.SerializeObject(other));
 		Session.Restart();
-		SignInFromSettings();
+		Session.SignIn();
 		Assert.Contains("uiCloudSave/coins: 5,000", Session.Run("show"));
 		Session.Run("click UICloudSave.ButtonCancel");
 		Assert.Equal(Utils.GetJsonFromClass(God.userSaveData), CloudStore.Get("local-player"));
 
 		CloudStore.Put("local-player", JsonConvert.SerializeObject(other));
 		Session.Restart();
-		SignInFromSettings();
+		Session.SignIn();
 		Session.Run("click UICloudSave.ButtonAccept");
 		Session.Run("wait 0.1");
 		Assert.Equal(5000f, God.cashGold.Get());

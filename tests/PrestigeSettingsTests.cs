@@ -19,6 +19,7 @@ public class PrestigeSettingsTests {
 		Assert.Null(Host.Find("buttonPrestige"));
 		StartWith("9,9,9,9,9,9,", 0);
 		Session.Diamonds(3);
+		Session.SignIn();
 		Assert.Contains("panel: UIPrestige", Session.Run("click UIGameHUD.ButtonOpenPrestige"));
 		Assert.Contains("log: achievement achievement_1_prestige", Session.Run("click UIPrestige.ButtonPrestige"));
 		Assert.Contains("hud/cityName: Barcelona", Session.Run("wait 0.1"));
@@ -31,6 +32,7 @@ public class PrestigeSettingsTests {
 		Assert.Contains("hud/expectedMoney: 1.5 c/s", Session.Run("wait 1"));
 
 		StartWith("9,9,9,9,9,9,", 4);
+		Session.SignIn();
 		Session.Run("click UIGameHUD.ButtonOpenPrestige");
 		Assert.Contains("log: achievement achievement_5_prestiges", Session.Run("click UIPrestige.ButtonPrestige"));
 	}
@@ -71,13 +73,16 @@ public class PrestigeSettingsTests {
 	[Fact]
 	public void SettingsTurnSoundOffAndOnAndKeepTheChoice(){
 		Session.NewGame();
-		Assert.Contains("uiSettings/textSound: Sound on", Session.Run("click UIGameHUD.ButtonOpenSettings"));
+		Session.Restart();
+		string start = Session.Run("click UIGameHUD.ButtonOpenSettings");
+		Assert.Contains("log: music music", start);
+		Assert.Contains("uiSettings/textSound: Sound on", start);
 		string off = Session.Run("click UISettings.ButtonChangeSound");
 		Assert.Contains("uiSettings/textSound: Sound off", off);
 		Assert.Contains("log: music stop", off);
 		Session.Restart();
 		Assert.False(God.sound.soundEnabled);
-		Session.Run("click TutorialManager.ButtonCloseStep");
+		Assert.DoesNotContain("log: music", Session.Run("show"));
 		Assert.DoesNotContain("log: sound", Session.Run("tap cityhall"));
 		Session.Run("click UIGameHUD.ButtonOpenSettings");
 		Assert.Contains("log: music music", Session.Run("click UISettings.ButtonChangeSound"));
@@ -91,12 +96,10 @@ public class PrestigeSettingsTests {
 		Session.Run("click UISettings.ButtonOpenCredits");
 		Assert.Contains("log: url https://twitter.com/sample_dev", Session.Run("click UICredits.ButtonOpenTwitterAlex"));
 		Session.Run("click UIGameHUD.ButtonOpenSettings");
-		UISettings settings = (UISettings)God.ui.uiSettings;
-		Assert.True(settings.ButtonGooglePlus.activeSelf);
+		Assert.Equal("no active button for UISettings.ButtonOpenAchievements", Commands.Run("click UISettings.ButtonOpenAchievements")[0]);
 		Assert.Contains("log: signed in local-player", Session.Run("click UISettings.ButtonGameServicesLogin"));
 		Session.Run("click UIGameHUD.ButtonOpenSettings");
-		Assert.False(settings.ButtonGooglePlus.activeSelf);
-		Assert.True(settings.gameServicesButtons.activeSelf);
+		Assert.Equal("no active button for UISettings.ButtonGameServicesLogin", Commands.Run("click UISettings.ButtonGameServicesLogin")[0]);
 		Assert.Contains("log: leaderboard shown", Session.Run("click UISettings.ButtonOpenLeaderboard"));
 		Assert.Contains("log: achievements shown", Session.Run("click UISettings.ButtonOpenAchievements"));
 	}

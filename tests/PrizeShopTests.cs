@@ -16,6 +16,7 @@ public class PrizeShopTests {
 	[Fact]
 	public void TheFairyOffersAPrizeThatAWatchedVideoPays(){
 		Session.NewGame();
+		Assert.Equal("no active button for UIFairy.ButtonFairy", Commands.Run("click UIFairy.ButtonFairy")[0]);
 		FairyWith(3);
 		float diamonds = God.cashDiamonds.Get();
 		string screen = Session.Run("click UIPrizes.ButtonPrize");

@@ -45,6 +45,12 @@ public static class Session {
 		return string.Join("\n", Commands.Run(command));
 	}
 
+	/// <summary>Signs in to the game services from the settings panel.</summary>
+	public static void SignIn(){
+		Run("click UIGameHUD.ButtonOpenSettings");
+		Run("click UISettings.ButtonGameServicesLogin");
+	}
+
 	public static void Gold(float gold){
 		God.cashGold.awardCash(gold - God.cashGold.Get());
 	}
