@@ -27,7 +27,7 @@ public class AdVideoPlatformUnityAds : AdVideoPlatform
 
 		public override bool isRewardedVideoAvailable ()
 		{
-			return UnityEngine.Advertisements.Advertisement.isReady ();
+			return UnityEngine.Advertisements.Advertisement.isReady ("rewardedVideoZone");
 		}
 
 

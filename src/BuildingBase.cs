@@ -96,6 +96,11 @@ public class BuildingBase : MonoBehaviour {
 			Invoke("changeNewBuilding", 2f);
 		}
 		else{
+			// A change still waiting for its hide animation is done first, so each building counts once.
+			if(IsInvoking("changeNewBuilding")){
+				CancelInvoke("changeNewBuilding");
+				changeNewBuilding();
+			}
 			isChangingBuilding = true;
 			ediActivo = cndNextBuilding;
 			changeNewBuilding();

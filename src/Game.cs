@@ -182,8 +182,9 @@ public class Game : MonoBehaviour {
 	}
 
 	void UpdateMoneyGeneral () {
-		AddGlobalPayment();
+		// Offline earnings first, while an event that ended during the absence is still known.
 		CheckRubishRecollection();
+		AddGlobalPayment();
 		// Stored every second so the next rubbish collection measures only the time since the app
 		// last ran this loop.
 		God.gameStates.SaveState("lastSaveTime", (int) System.DateTime.Now.Subtract(Utils.UnixEpoch).TotalSeconds );
@@ -341,9 +342,9 @@ public class Game : MonoBehaviour {
 			return;
 		}
 
-		// Seconds still inside a doubling window are paid once here, then removed from timeDif and
-		// paid again below, so they count twice.
-		int x2difference = instance.x2coinsEndTime - lastSaveTime;
+		// Seconds of the absence inside a doubling window are paid here and again below, so they
+		// count twice.
+		int x2difference = Mathf.Min(instance.x2coinsEndTime - lastSaveTime, timeDif);
 		if( x2difference > 0 ){
 			recollectedMoney += x2difference * Configuration.baseMoneyRevenue;
 			foreach(BuildingBase bb in buildings) {
@@ -351,7 +352,6 @@ public class Game : MonoBehaviour {
 					recollectedMoney += bb.ediActivo.revenue * x2difference;
 				}
 			}
-			timeDif -= x2difference;
 		}
 
 		if( timeDif == 0 ){
@@ -367,9 +367,10 @@ public class Game : MonoBehaviour {
 		}
 
 		// Absences shorter than about a minute are credited silently; longer ones show the garbage
-		// panel with the total.
+		// panel with the total. The total already holds the doubling, so, as the panel does, it is
+		// halved while AddMoney doubles it again.
 		if( timeDif < 61 ){
-			AddMoney(recollectedMoney);
+			AddMoney(IsX2coinsActive() ? recollectedMoney / 2 : recollectedMoney);
 		}else{
 			((UIGarbage)God.uiGlobal.uiGarbage).garbageCollected = recollectedMoney;
 			God.uiGlobal.OpenUI( God.uiGlobal.uiGarbage );

@@ -69,7 +69,7 @@ public class UIRoulette : UIBase
 		// Upgrade price doubles per level; with a base of 5, level 2 costs 20 diamonds.
 		nextImprovePrice = (int) (Configuration.improveRouletteBase * Mathf.Pow(2, God.activations.roulete));
 		textoNextPrecio.text = Utils.formatNumber(nextImprovePrice);
-		ruleta.localRotation.eulerAngles.Set(0f, 0f, (float) destinyRotation);
+		ruleta.localRotation = Quaternion.Euler(0f, 0f, (float) destinyRotation);
 		ReloadPremios();
 	}
 	

@@ -85,7 +85,7 @@ public class UISocialRanks : MonoBehaviour
 
     public void Show()
     {
-        if (Game.statistics.getTotalBuildings() >= 60 && rival != null)
+        if (Game.statistics.getTotalBuildings() >= 53 && rival != null)
         {
             gameObject.SetActive(true);
         }

@@ -88,7 +88,7 @@ public class UIWorld : UIBase
 			int cityIndex = cityPositions.Length + 1;
 			try {
 				cityIndex = fri.scores[scoreIndex];
-			} catch (UnityException)
+			} catch (System.Exception)
 			{
 			}
 			if (cityPositions.Length > cityIndex && cityPositions[cityIndex] != null)

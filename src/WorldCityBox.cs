@@ -25,7 +25,7 @@ public class WorldCityBox : MonoBehaviour {
 			try {
 				// A missing score falls back to the first city name.
 				cityIndex = friend.scores[UIWorld.scoreIndex];
-			}catch (UnityException){}
+			}catch (System.Exception){}
 			city.text = LocaleManager.getLiteral(Game.prestige.cityNames[cityIndex % Game.prestige.cityNames.Length]);
 		} else {
 			nombre.text = "...";
@@ -33,7 +33,7 @@ public class WorldCityBox : MonoBehaviour {
 			pos.text = "-";
 		}
 		RefreshFriendRequest();
-		God.connection.loadImage(friend.picture, avatar);
+		if (friend != null) God.connection.loadImage(friend.picture, avatar);
 	}
 
 	private void RefreshFriendRequest()
@@ -42,7 +42,7 @@ public class WorldCityBox : MonoBehaviour {
 		// Only the first request from this friend is used.
 		foreach (FBrequest urlReq in FacebookCore.instance.requests)
 		{
-			if (urlReq.from_id == friend.id)
+			if (friend != null && urlReq.from_id == friend.id)
 			{
 				request = urlReq;
 				break;

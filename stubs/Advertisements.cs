@@ -18,7 +18,7 @@ namespace UnityEngine.Advertisements
 		static bool initialized;
 
 		public static void Initialize(string appId, bool testMode) { initialized = true; }
-		public static bool isReady() { return initialized; }
+		public static bool isReady(string zoneId = null) { return initialized; }
 
 		public static void Show(string zoneId, ShowOptions options)
 		{

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public const float FrameTime = 0.05f;
 		public static List<GameObject> objects = new List<GameObject>();
 		public static List<string> log = new List<string>();
-		internal static List<KeyValuePair<float, Action>> invokes = new List<KeyValuePair<float, Action>>();
+		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Action> later = new List<Action>();
 		internal static string levelToLoad;
 		internal static int awakeCounter;
@@ -81,8 +81,8 @@ namespace UnityEngine
 				if (!b.started && !b.destroyed) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in live)
 				if (!b.destroyed && b.gameObject.activeInHierarchy) Call(b, "Update");
-			foreach (KeyValuePair<float, Action> i in invokes.ToArray())
-				if (i.Key <= Time.timeSinceLevelLoad) { invokes.Remove(i); i.Value(); }
+			foreach (Invocation i in invokes.ToArray())
+				if (i.time <= Time.timeSinceLevelLoad) { invokes.Remove(i); if (i.owner.gameObject != null) Call(i.owner, i.method); }
 			Input.down = false;
 			Input.up = false;
 			Input.key = KeyCode.None;

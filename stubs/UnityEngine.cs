@@ -197,8 +197,26 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time)
 		{
-			Host.invokes.Add(new KeyValuePair<float, Action>(Time.timeSinceLevelLoad + time, delegate () { if (gameObject != null) Host.Call(this, methodName); }));
+			Host.invokes.Add(new Invocation { time = Time.timeSinceLevelLoad + time, owner = this, method = methodName });
 		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Host.invokes.Exists(delegate (Invocation i) { return i.owner == this && i.method == methodName; });
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Host.invokes.RemoveAll(delegate (Invocation i) { return i.owner == this && i.method == methodName; });
+		}
+	}
+
+	/// <summary>A method that Invoke calls later.</summary>
+	internal class Invocation
+	{
+		public float time;
+		public MonoBehaviour owner;
+		public string method;
 	}
 
 	public class Transform : Component
@@ -269,6 +287,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles;
 		public Quaternion(Vector3 euler) { eulerAngles = euler; }
 		public static Quaternion identity { get { return new Quaternion(Vector3.zero); } }
+		public static Quaternion Euler(float x, float y, float z) { return new Quaternion(new Vector3(x, y, z)); }
 	}
 
 	public struct Color

@@ -127,6 +127,24 @@ public class CityHallTests {
 		Assert.Equal(gold + 3600, God.cashGold.Get());
 		Assert.Contains("panel: none", Session.Run("wait 1"));
 		Assert.InRange(God.cashGold.Get(), gold + 3600, gold + 3602);
+
+		// A doubling event that ended 300 s into the absence pays those seconds twice.
+		AwayFor(2 * 3600);
+		Game.instance.x2coinsEndTime = God.gameStates.LoadState<int>("lastSaveTime") + 300;
+		Assert.Contains("uiGarbage/coinsText: 3,900", Session.Run("wait 1"));
+		Session.Run("click UIGarbage.ButtonCollect");
+
+		// One still on doubles the whole absence, on the panel and silently alike.
+		AwayFor(2 * 3600);
+		Game.instance.x2coinsEndTime = (int)Utils.toTime(Utils.getNow()) + 600;
+		Assert.Contains("uiGarbage/coinsText: 7,200", Session.Run("wait 1"));
+		gold = God.cashGold.Get();
+		Session.Run("click UIGarbage.ButtonCollect");
+		Assert.Equal(gold + 7200, God.cashGold.Get());
+		AwayFor(30);
+		gold = God.cashGold.Get();
+		Session.Run("wait 1");
+		Assert.InRange(God.cashGold.Get(), gold + 60, gold + 66);
 	}
 
 	[Fact]

@@ -83,6 +83,15 @@ public class FoundationTests {
 		Assert.Contains("row1/price: 125", office);
 		Assert.Equal(10, God.Perfil.XP);
 		Assert.Equal("0,,,,,,", God.gameStates.LoadState<UserSaveData>("UserSaveData").BuildingUpgrades);
+
+		// Bought again during the 2 second hide animation: each building counts once.
+		Session.Run("wait 1");
+		Session.Gold(10000);
+		Session.Run("click BuyBuildingButton.ButtonBuy 0");
+		Session.Run("click BuyBuildingButton.ButtonBuy 0");
+		Session.Run("wait 2.5");
+		Assert.Equal(2, Game.instance.buildings[0].ediActivo.order);
+		Assert.Equal(10 + 20 + 30, God.Perfil.XP);
 	}
 
 	[Fact]
