@@ -354,10 +354,6 @@ public class Game : MonoBehaviour {
 			}
 		}
 
-		if( timeDif == 0 ){
-			return;
-		}
-
 		recollectedMoney += timeDif * Configuration.baseMoneyRevenue;
 
 		foreach(BuildingBase bb in buildings) {

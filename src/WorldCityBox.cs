@@ -27,13 +27,13 @@ public class WorldCityBox : MonoBehaviour {
 				cityIndex = friend.scores[UIWorld.scoreIndex];
 			}catch (System.Exception){}
 			city.text = LocaleManager.getLiteral(Game.prestige.cityNames[cityIndex % Game.prestige.cityNames.Length]);
+			God.connection.loadImage(friend.picture, avatar);
 		} else {
 			nombre.text = "...";
 			city.text = "?";
 			pos.text = "-";
 		}
 		RefreshFriendRequest();
-		if (friend != null) God.connection.loadImage(friend.picture, avatar);
 	}
 
 	private void RefreshFriendRequest()
