@@ -19,10 +19,10 @@ public class Prizes : MonoBehaviour {
 
 	void Start () {
 		prizes = new List<Prize>();
-		prizes.Add( new Prize(1, "time_prizes_title_coins", "time_prizes_text_1", 1, 1) );
-		prizes.Add( new Prize(2, "time_prizes_title_stars", "time_prizes_text_2", 2, 1) );
-		prizes.Add( new Prize(3, "time_prizes_title_coins", "time_prizes_text_3", 1, 2) );
-		prizes.Add( new Prize(4, "time_prizes_title_stars", "time_prizes_text_4", 2, 3) );
+		prizes.Add( new Prize(1, "time_prizes_title_coins", "time_prizes_text_1", Prize.TYPE_COIN, 1) );
+		prizes.Add( new Prize(2, "time_prizes_title_stars", "time_prizes_text_2", Prize.TYPE_DIAMOND, 1) );
+		prizes.Add( new Prize(3, "time_prizes_title_coins", "time_prizes_text_3", Prize.TYPE_COIN, 2) );
+		prizes.Add( new Prize(4, "time_prizes_title_stars", "time_prizes_text_4", Prize.TYPE_DIAMOND, 3) );
 	}
 	
 	void Update () {
@@ -45,9 +45,9 @@ public class Prizes : MonoBehaviour {
 		if( AdVideoManager.isAwardedVideoAvailable("time_prizes") ){
 			AdVideoManager.ShowAwardedVideo("time_prizes", 
 			                            delegate(string zoneId, int rewardAmount) {
-				if( prizeActive.type == 1 ){
+				if( prizeActive.type == Prize.TYPE_COIN ){
 					Game.instance.AddMoney( prizeActive.reward );
-				}else if( prizeActive.type == 2 ){
+				}else if( prizeActive.type == Prize.TYPE_DIAMOND ){
 					God.cashDiamonds.awardCash( prizeActive.reward );
 					Tracker.trackCoinsRewardEvent("video_prize_"+prizeActive.type, prizeActive.rewardBase);
 					God.ui.hud.ShowDiamondAppear();

@@ -16,26 +16,26 @@ public class UIPrizes : UIBase
 
 	public void Init()
 	{
-		// Type 1 prizes are doubled while x2 coins is active, so a reward of 500 shows as 1000;
+		// Coin prizes are doubled while x2 coins is active, so a reward of 500 shows as 1000;
 		// other types show unchanged.
 		int value = Game.prizes.prizeActive.reward;
-        if (Game.instance.x2coinsEndTime != 0 && Game.prizes.prizeActive.type == 1 && Game.instance.IsX2coinsActive())
+        if (Game.instance.x2coinsEndTime != 0 && Game.prizes.prizeActive.type == Prize.TYPE_COIN && Game.instance.IsX2coinsActive())
 		{
 			value *= 2;
 		}
 		prizeText.text = Utils.formatNumber(value);
 		prizeDescText.text = LocaleManager.getLiteral(Game.prizes.prizeActive.desc);
-		// All four images are hidden first so a type other than 1 or 2 shows none of them.
+		// All four images are hidden first so a type other than coin or diamond shows none of them.
 		prizeImageCredits.SetActive(false);
 		prizeImageCredits2.SetActive(false);
 		prizeImageDiamonds.SetActive(false);
 		prizeImageDiamonds2.SetActive(false);
-		if (Game.prizes.prizeActive.type == 1)
+		if (Game.prizes.prizeActive.type == Prize.TYPE_COIN)
 		{
 			prizeImageCredits.SetActive(true);
 			prizeImageCredits2.SetActive(true);
 		}
-		else if (Game.prizes.prizeActive.type == 2)
+		else if (Game.prizes.prizeActive.type == Prize.TYPE_DIAMOND)
 		{
 			prizeImageDiamonds.SetActive(true);
 			prizeImageDiamonds2.SetActive(true);
