@@ -202,6 +202,6 @@ public class BuildingBase : MonoBehaviour {
 
 		// Example: with cost 1000 and two such buildings at an extra of 25, inc is 150 and the
 		// price is 1500.
-		return (int)((float)def.cost * (float)inc/100f);
+		return (int)((float)def.cost * inc/100f);
 	}
 }

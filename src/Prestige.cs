@@ -42,7 +42,7 @@ public class Prestige : MonoBehaviour {
 		int cityWord = (prestigeCount % cityNames.Length);
 		// With 44 names, prestige 45 is name index 1 with prefix "α-"; the prefix list also wraps
 		// after 25 rounds.
-		int wordPrefix = (int) Mathf.Floor( prestigeCount / cityNames.Length ) % roundPrefixes.Length;
+		int wordPrefix = prestigeCount / cityNames.Length % roundPrefixes.Length;
 		return roundPrefixes[wordPrefix] + LocaleManager.getLiteral( cityNames[cityWord] );
 	}
 

@@ -30,7 +30,7 @@ public class Prize {
 		}
 		if( Prizes.rejectedPrices > Prizes.RejectsToUpgradePrize ){
 			// 4-5 rejections double the reward, 6-8 triple it.
-			reward *= 1+(int)Mathf.Floor(Prizes.rejectedPrices/Prizes.RejectsToUpgradePrize);
+			reward *= 1+Prizes.rejectedPrices/Prizes.RejectsToUpgradePrize;
 			if( reward <= 0 ){
 				reward = 1;
 			}

@@ -8,7 +8,7 @@ public class UIGalaxy : UIBase {
 	public override void OnUIOpen(){
 		// Integer division: one more world opens for every full cycle through the city names,
 		// capped at the number of round prefixes.
-		int  maxWorld = (int)Mathf.Floor(Game.prestige.prestigeCount / Game.prestige.cityNames.Length);
+		int  maxWorld = Game.prestige.prestigeCount / Game.prestige.cityNames.Length;
 		if (maxWorld > Game.prestige.roundPrefixes.Length) {
 			maxWorld = Game.prestige.roundPrefixes.Length;
 		}

@@ -224,7 +224,7 @@ public class UIGameHUD : MonoBehaviour {
 
 	public void UpdateTechBar(){
 		// Fills once every 200 clicks; 450 clicks gives 50/200 = 0.25.
-		techGiveProgress.fillAmount = ((float)(Game.statistics.getTotalClicks() % 200)/200f);
+		techGiveProgress.fillAmount = (Game.statistics.getTotalClicks() % 200)/200f;
 	}
 
 	public void UpdateRoulette(){

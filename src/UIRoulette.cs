@@ -69,7 +69,7 @@ public class UIRoulette : UIBase
 		// Upgrade price doubles per level; with a base of 5, level 2 costs 20 diamonds.
 		nextImprovePrice = (int) (Configuration.improveRouletteBase * Mathf.Pow(2, God.activations.roulete));
 		textoNextPrecio.text = Utils.formatNumber(nextImprovePrice);
-		ruleta.localRotation = Quaternion.Euler(0f, 0f, (float) destinyRotation);
+		ruleta.localRotation = Quaternion.Euler(0f, 0f, destinyRotation);
 		ReloadPremios();
 	}
 	
@@ -119,7 +119,7 @@ public class UIRoulette : UIBase
 			{
 				// Only winning slices scale, by 1 + level/2; at level 2 a 30 becomes 60, while
 				// losing slices stay fixed.
-				percentagePrizes[i] = (int) (percentagePrizesBase[i] * ((1 + ((float) God.activations.roulete / (float) 2))));
+				percentagePrizes[i] = (int) (percentagePrizesBase[i] * (1 + God.activations.roulete / 2f));
 			}
 			else
 			{

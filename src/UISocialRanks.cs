@@ -58,7 +58,7 @@ public class UISocialRanks : MonoBehaviour
         }
         // The gap still to close is measured against the starting gap: a start gap of 1000 with
         // 500 left gives a fill of 0.5.
-        progress.fillAmount = 1f - ((float)rival.scores[TapRanking.scoreIndex] - (float)God.Perfil.XP) / (float)startDiff;
+        progress.fillAmount = 1f - ((float)rival.scores[TapRanking.scoreIndex] - God.Perfil.XP) / startDiff;
 
         if (rival.scores[TapRanking.scoreIndex] <= God.Perfil.XP)
         {
