@@ -28,9 +28,9 @@ public class Prize {
 		}else{
 			reward = rewardBase;
 		}
-		if( Prizes.rejectedPrices > Prizes.RejectsToUpgradePrize ){
+		if( Prizes.rejectedPrizes > Prizes.RejectsToUpgradePrize ){
 			// 4-5 rejections double the reward, 6-8 triple it.
-			reward *= 1+Prizes.rejectedPrices/Prizes.RejectsToUpgradePrize;
+			reward *= 1+Prizes.rejectedPrizes/Prizes.RejectsToUpgradePrize;
 			if( reward <= 0 ){
 				reward = 1;
 			}

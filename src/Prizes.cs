@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Prizes : MonoBehaviour {
 
-	public const int secondsPerPrice = 90;
+	public const int secondsPerPrize = 90;
 
 	public List<Prize> prizes;
 	public Prize prizeActive;
@@ -15,7 +15,7 @@ public class Prizes : MonoBehaviour {
 	private float timeCount;
 
 	public const int RejectsToUpgradePrize = 3;
-	public static int rejectedPrices = 0;
+	public static int rejectedPrizes = 0;
 
 	void Start () {
 		prizes = new List<Prize>();
@@ -26,7 +26,7 @@ public class Prizes : MonoBehaviour {
 	}
 	
 	void Update () {
-		if( timeCount + secondsPerPrice < Time.timeSinceLevelLoad ){
+		if( timeCount + secondsPerPrize < Time.timeSinceLevelLoad ){
 			if( AdVideoManager.isAwardedVideoAvailable("time_prizes") ){
 				if( prizeActive == null ){
 					int rndIndex = Random.Range(0, prizes.Count);

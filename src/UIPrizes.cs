@@ -58,7 +58,7 @@ public class UIPrizes : UIBase
 	public override void ButtonCloseUI()
 	{
 		Tracker.trackButton("prizes_deny_" + Game.prizes.prizeActive.type + "_" + Game.prizes.prizeActive.rewardBase);
-		Prizes.rejectedPrices++;
+		Prizes.rejectedPrizes++;
 		base.ButtonCloseUI();
 		Game.prizes.prizeActive = null;
 	}

@@ -80,7 +80,7 @@ public class WorldCityBox : MonoBehaviour {
 		// The button stays disabled until the delete call returns, so one request cannot be
 		// claimed twice from this row.
 		getStar.interactable = false;
-		FacebookCore.instance.DeleteRequest(request, delegate(FBResult FBResult) {
+		FacebookCore.instance.DeleteRequest(request, delegate(FBResult result) {
 			RefreshFriendRequest();
 			getStar.interactable = true;
 		} );
@@ -93,7 +93,7 @@ public class WorldCityBox : MonoBehaviour {
 		((FacebookCity) FacebookCore.instance).sendFriendGiveStar(request.from_id);
 		God.sound.playSound("facebook_request");
 		giveStar.interactable = false;
-		FacebookCore.instance.DeleteRequest(request, delegate(FBResult FBResult) {
+		FacebookCore.instance.DeleteRequest(request, delegate(FBResult result) {
 			RefreshFriendRequest();
 			giveStar.interactable = true;
 		});

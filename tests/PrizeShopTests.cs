@@ -49,13 +49,13 @@ public class PrizeShopTests {
 		Assert.Contains("panel: none", Session.Run("click UIPrizes.ButtonCloseUI"));
 		Assert.Equal(diamonds, God.cashDiamonds.Get());
 		Assert.Null(Game.prizes.prizeActive);
-		Assert.Equal(1, Prizes.rejectedPrices);
+		Assert.Equal(1, Prizes.rejectedPrizes);
 
 		Prize prize = Game.prizes.prizes[3];
-		Prizes.rejectedPrices = 4;
+		Prizes.rejectedPrizes = 4;
 		prize.CalculateReward();
 		Assert.Equal(6, prize.reward);
-		Prizes.rejectedPrices = 6;
+		Prizes.rejectedPrizes = 6;
 		prize.CalculateReward();
 		Assert.Equal(9, prize.reward);
 	}

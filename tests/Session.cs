@@ -25,7 +25,7 @@ public static class Session {
 		Host.Reset();
 		UnityEngine.Random.generator = new System.Random(7);
 		Game.accumulatedClicks = 0;
-		Prizes.rejectedPrices = 0;
+		Prizes.rejectedPrizes = 0;
 		LightControl.state = 0;
 		FB.IsLoggedIn = false;
 		Store.answerPaid = false;
