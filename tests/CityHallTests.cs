@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>City hall, offline earnings, thieves and the jailbot, traffic and parade, day and night (issue 3).</summary>
+/// <summary>City hall, offline earnings, thieves and the jailbot, traffic and parade, day and night.</summary>
 public class CityHallTests {
 	static bool Owned(string item){
 		return (bool)typeof(Activations).GetField(item).GetValue(God.activations);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Start, income, taps and the city office (issue 2).</summary>
+/// <summary>Start, income, taps and the city office.</summary>
 public class FoundationTests {
 	[Fact]
 	public void StartShowsTheHudAndASecondStartRestoresTheCity(){

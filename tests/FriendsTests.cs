@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Facebook login, the world panel and stars, the rival bar and copters, avatars, the cloud save, HTTPRequest (issue 7).</summary>
+/// <summary>Facebook login, the world panel and stars, the rival bar and copters, avatars, the cloud save, HTTPRequest.</summary>
 public class FriendsTests {
 	const string Friends = "{\"me\":{\"id\":\"1\",\"name\":\"Ann\"},"
 		+ "\"friends\":[{\"id\":\"2\",\"name\":\"Bob\",\"city\":3,\"points\":1500},{\"id\":\"3\",\"name\":\"Cleo\",\"city\":0,\"points\":40}],"

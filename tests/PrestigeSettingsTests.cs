@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Prestige and its panels, statistics and achievements, settings, tutorial, sound and prompts (issue 6).</summary>
+/// <summary>Prestige and its panels, statistics and achievements, settings, tutorial, sound and prompts.</summary>
 public class PrestigeSettingsTests {
 	static void StartWith(string buildings, int prestige){
 		Session.NewGame();

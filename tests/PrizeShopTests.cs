@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Timed prizes and rewarded videos, the roulette, the shop, special offers (issue 5).</summary>
+/// <summary>Timed prizes and rewarded videos, the roulette, the shop, special offers.</summary>
 public class PrizeShopTests {
 	static void FairyWith(int prize){
 		Session.Run("wait 91");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The tech view, getting, dragging, merging and buying techs (issue 4).</summary>
+/// <summary>The tech view, getting, dragging, merging and buying techs.</summary>
 public class TechTests {
 	static void StartWithBuildings(int buildings){
 		Session.NewGame();
